@@ -785,4 +785,91 @@ namespace Jalnora.Security.API
       }
    }
 
+
+   public class reorg__default : DataStoreHelperBase, IDataStoreHelper
+   {
+      public ICursor[] getCursors( )
+      {
+         cursorDefinitions();
+         return new Cursor[] {
+          new ForEachCursor(def[0])
+         ,new ForEachCursor(def[1])
+         ,new ForEachCursor(def[2])
+         ,new ForEachCursor(def[3])
+         ,new ForEachCursor(def[4])
+         ,new ForEachCursor(def[5])
+         ,new ForEachCursor(def[6])
+         ,new ForEachCursor(def[7])
+       };
+      }
+
+      private static CursorDef[] def;
+      private void cursorDefinitions( )
+      {
+         if ( def == null )
+         {
+            Object[] prmP00012;
+            prmP00012 = new Object[] {
+            };
+            Object[] prmP00078;
+            prmP00078 = new Object[] {
+            new ParDef("sTableName",GXType.Char,255,0) ,
+            new ParDef("sMySchemaName",GXType.Char,255,0)
+            };
+            Object[] prmP00089;
+            prmP00089 = new Object[] {
+            new ParDef("sTableName",GXType.Char,255,0) ,
+            new ParDef("sMySchemaName",GXType.Char,255,0) ,
+            new ParDef("sMyColumnName",GXType.Char,255,0)
+            };
+            def = new CursorDef[] {
+                new CursorDef("P00012", "SELECT COUNT(*) FROM gam.Repository ",false, GxErrorMask.GX_NOMASK | GxErrorMask.GX_MASKLOOPLOCK, false, this,prmP00012,1, GxCacheFrequency.OFF ,true,false )
+               ,new CursorDef("P00023", "SELECT COUNT(*) FROM gam.Session ",false, GxErrorMask.GX_NOMASK | GxErrorMask.GX_MASKLOOPLOCK, false, this,prmP00012,1, GxCacheFrequency.OFF ,true,false )
+               ,new CursorDef("P00034", "SELECT COUNT(*) FROM gam.SecurityPolicy ",false, GxErrorMask.GX_NOMASK | GxErrorMask.GX_MASKLOOPLOCK, false, this,prmP00012,1, GxCacheFrequency.OFF ,true,false )
+               ,new CursorDef("P00045", "SELECT COUNT(*) FROM gam.SessionHistory ",false, GxErrorMask.GX_NOMASK | GxErrorMask.GX_MASKLOOPLOCK, false, this,prmP00012,1, GxCacheFrequency.OFF ,true,false )
+               ,new CursorDef("P00056", "SELECT COUNT(*) FROM gam.User ",false, GxErrorMask.GX_NOMASK | GxErrorMask.GX_MASKLOOPLOCK, false, this,prmP00012,1, GxCacheFrequency.OFF ,true,false )
+               ,new CursorDef("P00067", "SELECT COUNT(*) FROM gam.EventSuscription ",false, GxErrorMask.GX_NOMASK | GxErrorMask.GX_MASKLOOPLOCK, false, this,prmP00012,1, GxCacheFrequency.OFF ,true,false )
+               ,new CursorDef("P00078", "SELECT tabname, owner FROM systables WHERE tabname = LOWER(?) AND owner = ? ",false, GxErrorMask.GX_NOMASK | GxErrorMask.GX_MASKLOOPLOCK, false, this,prmP00078,100, GxCacheFrequency.OFF ,false,false )
+               ,new CursorDef("P00089", "SELECT T.tabname, T.owner, C.colname, T.tabid, C.tabid FROM systables T, syscolumns C WHERE T.tabname = LOWER(?) AND T.owner = ? AND C.colname = LOWER(?) AND C.tabid = T.tabid ",false, GxErrorMask.GX_NOMASK | GxErrorMask.GX_MASKLOOPLOCK, false, this,prmP00089,100, GxCacheFrequency.OFF ,false,false )
+            };
+         }
+      }
+
+      public void getResults( int cursor ,
+                              IFieldGetter rslt ,
+                              Object[] buf )
+      {
+         switch ( cursor )
+         {
+               case 0 :
+               case 1 :
+               case 2 :
+               case 3 :
+               case 4 :
+               case 5 :
+                  ((int[]) buf[0])[0] = rslt.getInt(1);
+                  return;
+               case 6 :
+                  ((string[]) buf[0])[0] = rslt.getString(1, 255);
+                  ((string[]) buf[1])[0] = rslt.getString(2, 255);
+                  return;
+               case 7 :
+                  ((string[]) buf[0])[0] = rslt.getString(1, 255);
+                  ((string[]) buf[1])[0] = rslt.getString(2, 255);
+                  ((string[]) buf[2])[0] = rslt.getString(3, 255);
+                  ((string[]) buf[3])[0] = rslt.getString(4, 255);
+                  ((string[]) buf[4])[0] = rslt.getString(5, 255);
+                  return;
+         }
+      }
+
+      public void setParameters( int cursor ,
+                                 IFieldSetter stmt ,
+                                 Object[] parms )
+      {
+         base.setParameters(cursor, stmt, parms);
+      }
+
+   }
+
 }

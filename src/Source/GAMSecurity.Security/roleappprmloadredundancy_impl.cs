@@ -221,6 +221,17 @@ namespace Jalnora.Security.API
 		public roleappprmloadredundancy__default() : base()
 		{
 		}
+		public ICursor[] getCursors( )
+		{
+			cursorDefinitions();
+			return new Cursor[] {
+				new ForEachCursor(def[0])
+				,new ForEachCursor(def[1])
+				,new ForEachCursor(def[2])
+				,new UpdateCursor(def[3])
+			};
+		}
+
 		private static CursorDef[] def;
 		private void cursorDefinitions( )
 		{
