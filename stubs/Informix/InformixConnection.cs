@@ -1,6 +1,7 @@
 // Stand-in for the Informix server: an owner's database is a SQLite file, attached under the owner's name to an
 // in-memory database that holds views standing for Informix's catalog (systables, syscolumns). Statements are
-// rewritten from Informix's SQL by InformixSql and run in one transaction, until Commit.
+// rewritten from Informix's SQL by InformixSql and run in one transaction, from the first statement until Commit.
+// Like a server's locks, a transaction waits for another connection's to end.
 using Microsoft.Data.Sqlite;
 
 namespace Informix
@@ -24,11 +25,11 @@ namespace Informix
             attach.Parameters.AddWithValue("$file", file);
             attach.ExecuteNonQuery();
          }
-         transaction = connection.BeginTransaction(true);
       }
 
       public SqliteCommand CreateCommand( string statement )
       {
+         transaction ??= connection.BeginTransaction();
          SqliteCommand command = connection.CreateCommand();
          command.CommandText = InformixSql.ToSqlite(statement);
          command.Transaction = transaction;
@@ -37,13 +38,13 @@ namespace Informix
 
       public void Commit( )
       {
-         transaction.Commit();
-         transaction = connection.BeginTransaction(true);
+         transaction?.Commit();
+         transaction = null;
       }
 
       public void Close( )
       {
-         transaction.Dispose();
+         transaction?.Dispose();
          connection.Dispose();
       }
 
