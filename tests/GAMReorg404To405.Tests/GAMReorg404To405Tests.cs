@@ -53,7 +53,9 @@ public class GAMReorg404To405Tests : IDisposable
    public void UpgradesA404DatabaseTo405( )
    {
       NewDatabase("CREATE INDEX ISESUSER ON Session (UserGUID);");
-      string timeouts = Query("SELECT group_concat(RepUserSessionCacheTimeout || ',' || RepUserTimeToUnblock || ',' || RepUserRecPwdKeyTimeOut || ',' || RepUserActTimeOut || ',' || SecPolFrecMinChangePwd || ',' || SecPolSesTimeOut, ';') FROM Repository JOIN SecurityPolicy USING (RepId)");
+      const string Timeouts = "SELECT group_concat(RepUserSessionCacheTimeout || ',' || RepUserTimeToUnblock || ',' || RepUserRecPwdKeyTimeOut || ',' || RepUserActTimeOut"
+         + " || ',' || SecPolFrecMinChangePwd || ',' || SecPolSesTimeOut, ';') FROM Repository JOIN SecurityPolicy USING (RepId)";
+      string timeouts = Query(Timeouts);
       string[] counts = CountedTables.Select(t => $"Records in table {t}: {Query($"SELECT COUNT(*) FROM {t}")}").ToArray();
 
       ArrayList log = new reorganization().execute();
@@ -62,7 +64,7 @@ public class GAMReorg404To405Tests : IDisposable
       Assert.Equal(new[] { "Updating table Repository", "Updating table Session", "Updating table SecurityPolicy", "Updating table SessionHistory",
          "Updating table User", "Creating table SysConnectionConfig", "Updating table EventSuscription", "Reorganization completed successfully." }, log.Cast<string>().Skip(6));
       Assert.Equal(0, Environment.ExitCode);
-      Assert.Equal(timeouts, Query("SELECT group_concat(RepUserSessionCacheTimeout || ',' || RepUserTimeToUnblock || ',' || RepUserRecPwdKeyTimeOut || ',' || RepUserActTimeOut || ',' || SecPolFrecMinChangePwd || ',' || SecPolSesTimeOut, ';') FROM Repository JOIN SecurityPolicy USING (RepId)"));
+      Assert.Equal(timeouts, Query(Timeouts));
       Assert.Equal("6", Query("SELECT COUNT(*) FROM (SELECT type FROM pragma_table_info('Repository') UNION ALL SELECT type FROM pragma_table_info('SecurityPolicy')) WHERE type = 'INT'"));
       Assert.EndsWith("SesEndedByOtherLogin BOOLEAN, SesOTPExpire DATETIME, SesOTP varchar(250), SesIdToken lvarchar(4096)", Columns("Session"));
       Assert.EndsWith("SesHisEndedByOtherLogin BOOLEAN, SesHisIdToken lvarchar(4096)", Columns("SessionHistory"));
