@@ -105,25 +105,25 @@ namespace Jalnora.Security.API
          string cmdBuffer = "";
          cmdBuffer = " ALTER TABLE gam.Repository MODIFY RepUserSessionCacheTimeout INT " + " ";
          RGZ = new GxCommand(dsDefault.Db, cmdBuffer, dsDefault, 0, true, false, null);
-         RGZ.ErrorMask = (GxErrorMask)33;
+         RGZ.ErrorMask = GxErrorMask.GX_NOMASK | GxErrorMask.GX_MASKLOOPLOCK;
          /* Using cursor RGZ */
          RGZ.ExecuteStmt();
          RGZ.Drop();
          cmdBuffer = " ALTER TABLE gam.Repository MODIFY RepUserTimeToUnblock INT " + " ";
          RGZ = new GxCommand(dsDefault.Db, cmdBuffer, dsDefault, 0, true, false, null);
-         RGZ.ErrorMask = (GxErrorMask)33;
+         RGZ.ErrorMask = GxErrorMask.GX_NOMASK | GxErrorMask.GX_MASKLOOPLOCK;
          /* Using cursor RGZ */
          RGZ.ExecuteStmt();
          RGZ.Drop();
          cmdBuffer = " ALTER TABLE gam.Repository MODIFY RepUserRecPwdKeyTimeOut INT " + " ";
          RGZ = new GxCommand(dsDefault.Db, cmdBuffer, dsDefault, 0, true, false, null);
-         RGZ.ErrorMask = (GxErrorMask)33;
+         RGZ.ErrorMask = GxErrorMask.GX_NOMASK | GxErrorMask.GX_MASKLOOPLOCK;
          /* Using cursor RGZ */
          RGZ.ExecuteStmt();
          RGZ.Drop();
          cmdBuffer = " ALTER TABLE gam.Repository MODIFY RepUserActTimeOut INT " + " ";
          RGZ = new GxCommand(dsDefault.Db, cmdBuffer, dsDefault, 0, true, false, null);
-         RGZ.ErrorMask = (GxErrorMask)33;
+         RGZ.ErrorMask = GxErrorMask.GX_NOMASK | GxErrorMask.GX_MASKLOOPLOCK;
          /* Using cursor RGZ */
          RGZ.ExecuteStmt();
          RGZ.Drop();
@@ -134,19 +134,19 @@ namespace Jalnora.Security.API
          string cmdBuffer = "";
          cmdBuffer = " ALTER TABLE gam.Session ADD (SesEndedByOtherLogin BOOLEAN , SesOTPExpire DateTime Year to Second , SesOTP varchar(250) , SesIdToken lvarchar(4096) ) " + " ";
          RGZ = new GxCommand(dsDefault.Db, cmdBuffer, dsDefault, 0, true, false, null);
-         RGZ.ErrorMask = (GxErrorMask)33;
+         RGZ.ErrorMask = GxErrorMask.GX_NOMASK | GxErrorMask.GX_MASKLOOPLOCK;
          /* Using cursor RGZ */
          RGZ.ExecuteStmt();
          RGZ.Drop();
          cmdBuffer = " DROP INDEX gam.ISESSION1 " + " ";
          RGZ = new GxCommand(dsDefault.Db, cmdBuffer, dsDefault, 0, true, false, null);
-         RGZ.ErrorMask = (GxErrorMask)36;
+         RGZ.ErrorMask = GxErrorMask.GX_MASKNOTFOUND | GxErrorMask.GX_MASKLOOPLOCK;
          /* Using cursor RGZ */
          RGZ.ExecuteStmt();
          RGZ.Drop();
          cmdBuffer = " DROP INDEX gam.ISESSION " + " ";
          RGZ = new GxCommand(dsDefault.Db, cmdBuffer, dsDefault, 0, true, false, null);
-         RGZ.ErrorMask = (GxErrorMask)36;
+         RGZ.ErrorMask = GxErrorMask.GX_MASKNOTFOUND | GxErrorMask.GX_MASKLOOPLOCK;
          /* Using cursor RGZ */
          RGZ.ExecuteStmt();
          RGZ.Drop();
@@ -154,7 +154,7 @@ namespace Jalnora.Security.API
          {
             cmdBuffer = " CREATE INDEX gam.ISESOPESYS ON gam.Session (OpeSysId ) " + " ";
             RGZ = new GxCommand(dsDefault.Db, cmdBuffer, dsDefault, 0, true, false, null);
-            RGZ.ErrorMask = (GxErrorMask)33;
+            RGZ.ErrorMask = GxErrorMask.GX_NOMASK | GxErrorMask.GX_MASKLOOPLOCK;
             /* Using cursor RGZ */
             RGZ.ExecuteStmt();
             RGZ.Drop();
@@ -163,13 +163,13 @@ namespace Jalnora.Security.API
          {
             cmdBuffer = " DROP INDEX gam.ISESOPESYS " + " ";
             RGZ = new GxCommand(dsDefault.Db, cmdBuffer, dsDefault, 0, true, false, null);
-            RGZ.ErrorMask = (GxErrorMask)36;
+            RGZ.ErrorMask = GxErrorMask.GX_MASKNOTFOUND | GxErrorMask.GX_MASKLOOPLOCK;
             /* Using cursor RGZ */
             RGZ.ExecuteStmt();
             RGZ.Drop();
             cmdBuffer = " CREATE INDEX gam.ISESOPESYS ON gam.Session (OpeSysId ) " + " ";
             RGZ = new GxCommand(dsDefault.Db, cmdBuffer, dsDefault, 0, true, false, null);
-            RGZ.ErrorMask = (GxErrorMask)33;
+            RGZ.ErrorMask = GxErrorMask.GX_NOMASK | GxErrorMask.GX_MASKLOOPLOCK;
             /* Using cursor RGZ */
             RGZ.ExecuteStmt();
             RGZ.Drop();
@@ -178,7 +178,7 @@ namespace Jalnora.Security.API
          {
             cmdBuffer = " CREATE INDEX gam.ISESUSER ON gam.Session (UserGUID ,RepId ) " + " ";
             RGZ = new GxCommand(dsDefault.Db, cmdBuffer, dsDefault, 0, true, false, null);
-            RGZ.ErrorMask = (GxErrorMask)33;
+            RGZ.ErrorMask = GxErrorMask.GX_NOMASK | GxErrorMask.GX_MASKLOOPLOCK;
             /* Using cursor RGZ */
             RGZ.ExecuteStmt();
             RGZ.Drop();
@@ -187,13 +187,13 @@ namespace Jalnora.Security.API
          {
             cmdBuffer = " DROP INDEX gam.ISESUSER " + " ";
             RGZ = new GxCommand(dsDefault.Db, cmdBuffer, dsDefault, 0, true, false, null);
-            RGZ.ErrorMask = (GxErrorMask)36;
+            RGZ.ErrorMask = GxErrorMask.GX_MASKNOTFOUND | GxErrorMask.GX_MASKLOOPLOCK;
             /* Using cursor RGZ */
             RGZ.ExecuteStmt();
             RGZ.Drop();
             cmdBuffer = " CREATE INDEX gam.ISESUSER ON gam.Session (UserGUID ,RepId ) " + " ";
             RGZ = new GxCommand(dsDefault.Db, cmdBuffer, dsDefault, 0, true, false, null);
-            RGZ.ErrorMask = (GxErrorMask)33;
+            RGZ.ErrorMask = GxErrorMask.GX_NOMASK | GxErrorMask.GX_MASKLOOPLOCK;
             /* Using cursor RGZ */
             RGZ.ExecuteStmt();
             RGZ.Drop();
@@ -202,7 +202,7 @@ namespace Jalnora.Security.API
          {
             cmdBuffer = " CREATE INDEX gam.USESTOKEN ON gam.Session (SesToken ) " + " ";
             RGZ = new GxCommand(dsDefault.Db, cmdBuffer, dsDefault, 0, true, false, null);
-            RGZ.ErrorMask = (GxErrorMask)33;
+            RGZ.ErrorMask = GxErrorMask.GX_NOMASK | GxErrorMask.GX_MASKLOOPLOCK;
             /* Using cursor RGZ */
             RGZ.ExecuteStmt();
             RGZ.Drop();
@@ -211,13 +211,13 @@ namespace Jalnora.Security.API
          {
             cmdBuffer = " DROP INDEX gam.USESTOKEN " + " ";
             RGZ = new GxCommand(dsDefault.Db, cmdBuffer, dsDefault, 0, true, false, null);
-            RGZ.ErrorMask = (GxErrorMask)36;
+            RGZ.ErrorMask = GxErrorMask.GX_MASKNOTFOUND | GxErrorMask.GX_MASKLOOPLOCK;
             /* Using cursor RGZ */
             RGZ.ExecuteStmt();
             RGZ.Drop();
             cmdBuffer = " CREATE INDEX gam.USESTOKEN ON gam.Session (SesToken ) " + " ";
             RGZ = new GxCommand(dsDefault.Db, cmdBuffer, dsDefault, 0, true, false, null);
-            RGZ.ErrorMask = (GxErrorMask)33;
+            RGZ.ErrorMask = GxErrorMask.GX_NOMASK | GxErrorMask.GX_MASKLOOPLOCK;
             /* Using cursor RGZ */
             RGZ.ExecuteStmt();
             RGZ.Drop();
@@ -226,7 +226,7 @@ namespace Jalnora.Security.API
          {
             cmdBuffer = " CREATE INDEX gam.USESREPPARENTTOKENUSERSTS ON gam.Session (RepId ,SesExtToken ,UserGUID ,SesSts ) " + " ";
             RGZ = new GxCommand(dsDefault.Db, cmdBuffer, dsDefault, 0, true, false, null);
-            RGZ.ErrorMask = (GxErrorMask)33;
+            RGZ.ErrorMask = GxErrorMask.GX_NOMASK | GxErrorMask.GX_MASKLOOPLOCK;
             /* Using cursor RGZ */
             RGZ.ExecuteStmt();
             RGZ.Drop();
@@ -235,13 +235,13 @@ namespace Jalnora.Security.API
          {
             cmdBuffer = " DROP INDEX gam.USESREPPARENTTOKENUSERSTS " + " ";
             RGZ = new GxCommand(dsDefault.Db, cmdBuffer, dsDefault, 0, true, false, null);
-            RGZ.ErrorMask = (GxErrorMask)36;
+            RGZ.ErrorMask = GxErrorMask.GX_MASKNOTFOUND | GxErrorMask.GX_MASKLOOPLOCK;
             /* Using cursor RGZ */
             RGZ.ExecuteStmt();
             RGZ.Drop();
             cmdBuffer = " CREATE INDEX gam.USESREPPARENTTOKENUSERSTS ON gam.Session (RepId ,SesExtToken ,UserGUID ,SesSts ) " + " ";
             RGZ = new GxCommand(dsDefault.Db, cmdBuffer, dsDefault, 0, true, false, null);
-            RGZ.ErrorMask = (GxErrorMask)33;
+            RGZ.ErrorMask = GxErrorMask.GX_NOMASK | GxErrorMask.GX_MASKLOOPLOCK;
             /* Using cursor RGZ */
             RGZ.ExecuteStmt();
             RGZ.Drop();
@@ -250,7 +250,7 @@ namespace Jalnora.Security.API
          {
             cmdBuffer = " CREATE INDEX gam.USESREFRESHTOKEN ON gam.Session (RepId ,SesType ,SesSts ,SesAppId ,SesRefreshToken ) " + " ";
             RGZ = new GxCommand(dsDefault.Db, cmdBuffer, dsDefault, 0, true, false, null);
-            RGZ.ErrorMask = (GxErrorMask)33;
+            RGZ.ErrorMask = GxErrorMask.GX_NOMASK | GxErrorMask.GX_MASKLOOPLOCK;
             /* Using cursor RGZ */
             RGZ.ExecuteStmt();
             RGZ.Drop();
@@ -259,13 +259,13 @@ namespace Jalnora.Security.API
          {
             cmdBuffer = " DROP INDEX gam.USESREFRESHTOKEN " + " ";
             RGZ = new GxCommand(dsDefault.Db, cmdBuffer, dsDefault, 0, true, false, null);
-            RGZ.ErrorMask = (GxErrorMask)36;
+            RGZ.ErrorMask = GxErrorMask.GX_MASKNOTFOUND | GxErrorMask.GX_MASKLOOPLOCK;
             /* Using cursor RGZ */
             RGZ.ExecuteStmt();
             RGZ.Drop();
             cmdBuffer = " CREATE INDEX gam.USESREFRESHTOKEN ON gam.Session (RepId ,SesType ,SesSts ,SesAppId ,SesRefreshToken ) " + " ";
             RGZ = new GxCommand(dsDefault.Db, cmdBuffer, dsDefault, 0, true, false, null);
-            RGZ.ErrorMask = (GxErrorMask)33;
+            RGZ.ErrorMask = GxErrorMask.GX_NOMASK | GxErrorMask.GX_MASKLOOPLOCK;
             /* Using cursor RGZ */
             RGZ.ExecuteStmt();
             RGZ.Drop();
@@ -274,7 +274,7 @@ namespace Jalnora.Security.API
          {
             cmdBuffer = " CREATE INDEX gam.USESUSERAPPPARENT ON gam.Session (UserGUID ,SesAppId ,SesExtToken ) " + " ";
             RGZ = new GxCommand(dsDefault.Db, cmdBuffer, dsDefault, 0, true, false, null);
-            RGZ.ErrorMask = (GxErrorMask)33;
+            RGZ.ErrorMask = GxErrorMask.GX_NOMASK | GxErrorMask.GX_MASKLOOPLOCK;
             /* Using cursor RGZ */
             RGZ.ExecuteStmt();
             RGZ.Drop();
@@ -283,13 +283,13 @@ namespace Jalnora.Security.API
          {
             cmdBuffer = " DROP INDEX gam.USESUSERAPPPARENT " + " ";
             RGZ = new GxCommand(dsDefault.Db, cmdBuffer, dsDefault, 0, true, false, null);
-            RGZ.ErrorMask = (GxErrorMask)36;
+            RGZ.ErrorMask = GxErrorMask.GX_MASKNOTFOUND | GxErrorMask.GX_MASKLOOPLOCK;
             /* Using cursor RGZ */
             RGZ.ExecuteStmt();
             RGZ.Drop();
             cmdBuffer = " CREATE INDEX gam.USESUSERAPPPARENT ON gam.Session (UserGUID ,SesAppId ,SesExtToken ) " + " ";
             RGZ = new GxCommand(dsDefault.Db, cmdBuffer, dsDefault, 0, true, false, null);
-            RGZ.ErrorMask = (GxErrorMask)33;
+            RGZ.ErrorMask = GxErrorMask.GX_NOMASK | GxErrorMask.GX_MASKLOOPLOCK;
             /* Using cursor RGZ */
             RGZ.ExecuteStmt();
             RGZ.Drop();
@@ -298,7 +298,7 @@ namespace Jalnora.Security.API
          {
             cmdBuffer = " CREATE INDEX gam.USESPARENTTOKENUSERSTS ON gam.Session (SesExtToken ,UserGUID ,SesSts ) " + " ";
             RGZ = new GxCommand(dsDefault.Db, cmdBuffer, dsDefault, 0, true, false, null);
-            RGZ.ErrorMask = (GxErrorMask)33;
+            RGZ.ErrorMask = GxErrorMask.GX_NOMASK | GxErrorMask.GX_MASKLOOPLOCK;
             /* Using cursor RGZ */
             RGZ.ExecuteStmt();
             RGZ.Drop();
@@ -307,13 +307,13 @@ namespace Jalnora.Security.API
          {
             cmdBuffer = " DROP INDEX gam.USESPARENTTOKENUSERSTS " + " ";
             RGZ = new GxCommand(dsDefault.Db, cmdBuffer, dsDefault, 0, true, false, null);
-            RGZ.ErrorMask = (GxErrorMask)36;
+            RGZ.ErrorMask = GxErrorMask.GX_MASKNOTFOUND | GxErrorMask.GX_MASKLOOPLOCK;
             /* Using cursor RGZ */
             RGZ.ExecuteStmt();
             RGZ.Drop();
             cmdBuffer = " CREATE INDEX gam.USESPARENTTOKENUSERSTS ON gam.Session (SesExtToken ,UserGUID ,SesSts ) " + " ";
             RGZ = new GxCommand(dsDefault.Db, cmdBuffer, dsDefault, 0, true, false, null);
-            RGZ.ErrorMask = (GxErrorMask)33;
+            RGZ.ErrorMask = GxErrorMask.GX_NOMASK | GxErrorMask.GX_MASKLOOPLOCK;
             /* Using cursor RGZ */
             RGZ.ExecuteStmt();
             RGZ.Drop();
@@ -322,7 +322,7 @@ namespace Jalnora.Security.API
          {
             cmdBuffer = " CREATE INDEX gam.USESSIONUSEROTPCODE ON gam.Session (RepId ,SesAppId ,SesAutTypeName ,UserGUID ,SesSts ,SesOTP ,SesDate DESC) " + " ";
             RGZ = new GxCommand(dsDefault.Db, cmdBuffer, dsDefault, 0, true, false, null);
-            RGZ.ErrorMask = (GxErrorMask)33;
+            RGZ.ErrorMask = GxErrorMask.GX_NOMASK | GxErrorMask.GX_MASKLOOPLOCK;
             /* Using cursor RGZ */
             RGZ.ExecuteStmt();
             RGZ.Drop();
@@ -331,13 +331,13 @@ namespace Jalnora.Security.API
          {
             cmdBuffer = " DROP INDEX gam.USESSIONUSEROTPCODE " + " ";
             RGZ = new GxCommand(dsDefault.Db, cmdBuffer, dsDefault, 0, true, false, null);
-            RGZ.ErrorMask = (GxErrorMask)36;
+            RGZ.ErrorMask = GxErrorMask.GX_MASKNOTFOUND | GxErrorMask.GX_MASKLOOPLOCK;
             /* Using cursor RGZ */
             RGZ.ExecuteStmt();
             RGZ.Drop();
             cmdBuffer = " CREATE INDEX gam.USESSIONUSEROTPCODE ON gam.Session (RepId ,SesAppId ,SesAutTypeName ,UserGUID ,SesSts ,SesOTP ,SesDate DESC) " + " ";
             RGZ = new GxCommand(dsDefault.Db, cmdBuffer, dsDefault, 0, true, false, null);
-            RGZ.ErrorMask = (GxErrorMask)33;
+            RGZ.ErrorMask = GxErrorMask.GX_NOMASK | GxErrorMask.GX_MASKLOOPLOCK;
             /* Using cursor RGZ */
             RGZ.ExecuteStmt();
             RGZ.Drop();
@@ -349,13 +349,13 @@ namespace Jalnora.Security.API
          string cmdBuffer = "";
          cmdBuffer = " ALTER TABLE gam.SecurityPolicy MODIFY SecPolFrecMinChangePwd INT " + " ";
          RGZ = new GxCommand(dsDefault.Db, cmdBuffer, dsDefault, 0, true, false, null);
-         RGZ.ErrorMask = (GxErrorMask)33;
+         RGZ.ErrorMask = GxErrorMask.GX_NOMASK | GxErrorMask.GX_MASKLOOPLOCK;
          /* Using cursor RGZ */
          RGZ.ExecuteStmt();
          RGZ.Drop();
          cmdBuffer = " ALTER TABLE gam.SecurityPolicy MODIFY SecPolSesTimeOut INT " + " ";
          RGZ = new GxCommand(dsDefault.Db, cmdBuffer, dsDefault, 0, true, false, null);
-         RGZ.ErrorMask = (GxErrorMask)33;
+         RGZ.ErrorMask = GxErrorMask.GX_NOMASK | GxErrorMask.GX_MASKLOOPLOCK;
          /* Using cursor RGZ */
          RGZ.ExecuteStmt();
          RGZ.Drop();
@@ -366,7 +366,7 @@ namespace Jalnora.Security.API
          string cmdBuffer = "";
          cmdBuffer = " ALTER TABLE gam.SessionHistory ADD (SesHisEndedByOtherLogin BOOLEAN , SesHisIdToken lvarchar(4096) ) " + " ";
          RGZ = new GxCommand(dsDefault.Db, cmdBuffer, dsDefault, 0, true, false, null);
-         RGZ.ErrorMask = (GxErrorMask)33;
+         RGZ.ErrorMask = GxErrorMask.GX_NOMASK | GxErrorMask.GX_MASKLOOPLOCK;
          /* Using cursor RGZ */
          RGZ.ExecuteStmt();
          RGZ.Drop();
@@ -377,7 +377,7 @@ namespace Jalnora.Security.API
          string cmdBuffer = "";
          cmdBuffer = " ALTER TABLE gam.User ADD (UserLastFailedLoginAttempt DateTime Year to Second , UserFailedLoginAttempts SMALLINT , UserOTPFailedAttempts SMALLINT , UserOTPLastDateRequestCode DateTime Year to Day , UserOTPDailyNumberCodes SMALLINT , UserOTPLastLockedDate DateTime Year to Second , UserOTPNumberLocked SMALLINT , UserEnableTwoFactorAuth BOOLEAN ) " + " ";
          RGZ = new GxCommand(dsDefault.Db, cmdBuffer, dsDefault, 0, true, false, null);
-         RGZ.ErrorMask = (GxErrorMask)33;
+         RGZ.ErrorMask = GxErrorMask.GX_NOMASK | GxErrorMask.GX_MASKLOOPLOCK;
          /* Using cursor RGZ */
          RGZ.ExecuteStmt();
          RGZ.Drop();
@@ -390,7 +390,7 @@ namespace Jalnora.Security.API
          {
             cmdBuffer = " CREATE TABLE gam.SysConnectionConfig (SysConnCfgKey CHAR(40) NOT NULL , SysConnCfgRep CHAR(40) NOT NULL , SysConnCfgName varchar(120) NOT NULL , SysConnCfgUser varchar(100) , SysConnCfgPwd CHAR(254) NOT NULL , SysConnCfgJson TEXT , PRIMARY KEY(SysConnCfgKey, SysConnCfgRep, SysConnCfgName))  ";
             RGZ = new GxCommand(dsDefault.Db, cmdBuffer, dsDefault, 0, true, false, null);
-            RGZ.ErrorMask = (GxErrorMask)33;
+            RGZ.ErrorMask = GxErrorMask.GX_NOMASK | GxErrorMask.GX_MASKLOOPLOCK;
             /* Using cursor RGZ */
             RGZ.ExecuteStmt();
             RGZ.Drop();
@@ -401,7 +401,7 @@ namespace Jalnora.Security.API
             {
                cmdBuffer = " DROP TABLE gam.SysConnectionConfig " + " ";
                RGZ = new GxCommand(dsDefault.Db, cmdBuffer, dsDefault, 0, true, false, null);
-               RGZ.ErrorMask = (GxErrorMask)33;
+               RGZ.ErrorMask = GxErrorMask.GX_NOMASK | GxErrorMask.GX_MASKLOOPLOCK;
                /* Using cursor RGZ */
                RGZ.ExecuteStmt();
                RGZ.Drop();
@@ -412,7 +412,7 @@ namespace Jalnora.Security.API
                {
                   cmdBuffer = " DROP VIEW gam.SysConnectionConfig " + " ";
                   RGZ = new GxCommand(dsDefault.Db, cmdBuffer, dsDefault, 0, true, false, null);
-                  RGZ.ErrorMask = (GxErrorMask)33;
+                  RGZ.ErrorMask = GxErrorMask.GX_NOMASK | GxErrorMask.GX_MASKLOOPLOCK;
                   /* Using cursor RGZ */
                   RGZ.ExecuteStmt();
                   RGZ.Drop();
@@ -423,7 +423,7 @@ namespace Jalnora.Security.API
                   {
                      cmdBuffer = " DROP FUNCTION gam.SysConnectionConfig " + " ";
                      RGZ = new GxCommand(dsDefault.Db, cmdBuffer, dsDefault, 0, true, false, null);
-                     RGZ.ErrorMask = (GxErrorMask)36;
+                     RGZ.ErrorMask = GxErrorMask.GX_MASKNOTFOUND | GxErrorMask.GX_MASKLOOPLOCK;
                      /* Using cursor RGZ */
                      RGZ.ExecuteStmt();
                      RGZ.Drop();
@@ -435,7 +435,7 @@ namespace Jalnora.Security.API
             }
             cmdBuffer = " CREATE TABLE gam.SysConnectionConfig (SysConnCfgKey CHAR(40) NOT NULL , SysConnCfgRep CHAR(40) NOT NULL , SysConnCfgName varchar(120) NOT NULL , SysConnCfgUser varchar(100) , SysConnCfgPwd CHAR(254) NOT NULL , SysConnCfgJson TEXT , PRIMARY KEY(SysConnCfgKey, SysConnCfgRep, SysConnCfgName))  ";
             RGZ = new GxCommand(dsDefault.Db, cmdBuffer, dsDefault, 0, true, false, null);
-            RGZ.ErrorMask = (GxErrorMask)33;
+            RGZ.ErrorMask = GxErrorMask.GX_NOMASK | GxErrorMask.GX_MASKLOOPLOCK;
             /* Using cursor RGZ */
             RGZ.ExecuteStmt();
             RGZ.Drop();
@@ -447,7 +447,7 @@ namespace Jalnora.Security.API
          string cmdBuffer = "";
          cmdBuffer = " DROP INDEX gam.UEVENTSUSCRIPTION " + " ";
          RGZ = new GxCommand(dsDefault.Db, cmdBuffer, dsDefault, 0, true, false, null);
-         RGZ.ErrorMask = (GxErrorMask)36;
+         RGZ.ErrorMask = GxErrorMask.GX_MASKNOTFOUND | GxErrorMask.GX_MASKLOOPLOCK;
          /* Using cursor RGZ */
          RGZ.ExecuteStmt();
          RGZ.Drop();
@@ -455,7 +455,7 @@ namespace Jalnora.Security.API
          {
             cmdBuffer = " CREATE INDEX gam.UEVENTSUSCRIPTION ON gam.EventSuscription (RepId ,EveSusEntity ,EveSusStatus ,EveSusDsc ) " + " ";
             RGZ = new GxCommand(dsDefault.Db, cmdBuffer, dsDefault, 0, true, false, null);
-            RGZ.ErrorMask = (GxErrorMask)33;
+            RGZ.ErrorMask = GxErrorMask.GX_NOMASK | GxErrorMask.GX_MASKLOOPLOCK;
             /* Using cursor RGZ */
             RGZ.ExecuteStmt();
             RGZ.Drop();
@@ -464,13 +464,13 @@ namespace Jalnora.Security.API
          {
             cmdBuffer = " DROP INDEX gam.UEVENTSUSCRIPTION " + " ";
             RGZ = new GxCommand(dsDefault.Db, cmdBuffer, dsDefault, 0, true, false, null);
-            RGZ.ErrorMask = (GxErrorMask)36;
+            RGZ.ErrorMask = GxErrorMask.GX_MASKNOTFOUND | GxErrorMask.GX_MASKLOOPLOCK;
             /* Using cursor RGZ */
             RGZ.ExecuteStmt();
             RGZ.Drop();
             cmdBuffer = " CREATE INDEX gam.UEVENTSUSCRIPTION ON gam.EventSuscription (RepId ,EveSusEntity ,EveSusStatus ,EveSusDsc ) " + " ";
             RGZ = new GxCommand(dsDefault.Db, cmdBuffer, dsDefault, 0, true, false, null);
-            RGZ.ErrorMask = (GxErrorMask)33;
+            RGZ.ErrorMask = GxErrorMask.GX_NOMASK | GxErrorMask.GX_MASKLOOPLOCK;
             /* Using cursor RGZ */
             RGZ.ExecuteStmt();
             RGZ.Drop();
