@@ -1,6 +1,3 @@
-using DataStoreUtil = GeneXus.Data.NTier.DataStoreUtil;
-using DataStoreProvider = GeneXus.Data.NTier.DataStoreProvider;
-using Jalnora.Security;
 using System;
 using GeneXus.Application;
 using GeneXus.Data;
